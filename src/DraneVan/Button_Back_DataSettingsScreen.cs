@@ -1,0 +1,14 @@
+using UnityEngine;
+
+namespace DraneVan
+{
+	[AddComponentMenu("JalvaTixInternal/Button_Back_DataSettingsScreen")]
+	public class Button_Back_DataSettingsScreen : PrivacyButtonBase
+	{
+		protected override void OnClick()
+		{
+			// This relies on SyreRo.Instance already existing when the button is pressed.
+			SyreRo.Instance.OnClick_Back_DataSettingsScreen();
+		}
+	}
+}

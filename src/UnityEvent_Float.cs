@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+/// <summary>
+/// A closed, serializable generic, so a float-argument event can be wired in the Inspector.
+/// </summary>
+[System.Serializable]
+public class UnityEvent_Float : UnityEvent<float>
+{
+}
