@@ -7,8 +7,8 @@ namespace DraneVan
 	{
 		protected override void OnClick()
 		{
-			// This relies on SyreRo.Instance already existing when the button is pressed.
-			SyreRo.Instance.OnClick_Back_DataSettingsScreen();
+			// This relies on JuicyPrivacyManager.Instance already existing when the button is pressed.
+			JuicyPrivacyManager.Instance.OnClick_Back_DataSettingsScreen();
 		}
 	}
 }

@@ -13,7 +13,7 @@ namespace DraneVan
 	{
 		public static System.Action<Cohort> onCohortSet;
 		private static JuicyABTestManager instance;
-		private ABTestManagerBase subManager;
+		[SerializeField] private ABTestManagerBase subManager;
 
 		private Cohort cohort;
 

@@ -67,6 +67,18 @@ namespace Juicy
             this.name = setting.name; this.value = setting.value;
         }
     }
+
+    [Serializable]
+    public class CohortSetting_Color : CohortSetting<Color> {
+        public CohortSetting_Color() {
+        }
+        public CohortSetting_Color(string name, Color value) {
+            this.name = name; this.value = value;
+        }
+        public CohortSetting_Color(CohortSetting_Color setting) {
+            this.name = setting.name; this.value = setting.value;
+        }
+    }
     #endregion CohortSettings
 
 

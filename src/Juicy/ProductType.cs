@@ -1,0 +1,9 @@
+namespace Juicy
+{
+    public enum ProductType
+    {
+        Consumable,
+        NonConsumable,
+        Subscription
+    }
+}

@@ -1,0 +1,58 @@
+// Stand-in of the Unity engine (UnityEngine.Debug, Logger): log lines written to standard output.
+using System;
+
+namespace UnityEngine
+{
+    public static class Debug
+    {
+        public static void Log(object message)
+        {
+            Console.WriteLine(Text(message));
+        }
+
+        public static void Log(object message, Object context)
+        {
+            Log(message);
+        }
+
+        public static void LogFormat(string format, params object[] args)
+        {
+            Log(string.Format(format, args));
+        }
+
+        public static void LogWarning(object message)
+        {
+            Console.WriteLine("Warning: " + Text(message));
+        }
+
+        public static void LogWarning(object message, Object context)
+        {
+            LogWarning(message);
+        }
+
+        public static void LogError(object message)
+        {
+            Console.WriteLine("Error: " + Text(message));
+        }
+
+        public static void LogError(object message, Object context)
+        {
+            LogError(message);
+        }
+
+        public static void LogException(Exception exception)
+        {
+            Console.WriteLine("Error: " + exception.GetType().FullName + ": " + exception.Message);
+            Console.Error.WriteLine(exception);
+        }
+
+        static string Text(object message)
+        {
+            return message?.ToString() ?? "Null";
+        }
+    }
+
+    public class Logger
+    {
+    }
+}

@@ -1,0 +1,18 @@
+// Stand-in of the Unity engine (UnityEngine.Material): a named colour.
+namespace UnityEngine
+{
+    public class Material : Object
+    {
+        public Color color = Color.white;
+
+        public Material()
+        {
+        }
+
+        public Material(Material source)
+        {
+            name = source.name;
+            color = source.color;
+        }
+    }
+}

@@ -1,0 +1,58 @@
+// Stand-in of the Unity engine (UnityEngine.Canvas, CanvasGroup): a canvas shows its children while enabled.
+namespace UnityEngine
+{
+    public class Canvas : Behaviour
+    {
+        public int sortingOrder;
+
+        public static bool IsShown(GameObject target)
+        {
+            if (target == null || !target.activeInHierarchy)
+            {
+                return false;
+            }
+            for (Transform t = target.transform; t != null; t = t.parent)
+            {
+                Canvas canvas = t.GetComponent<Canvas>();
+                if (canvas != null && !canvas.enabled)
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+    }
+
+    public class CanvasGroup : Behaviour
+    {
+        public float alpha = 1f;
+        public bool interactable = true;
+        public bool blocksRaycasts = true;
+
+        internal static bool AllowsInteraction(Transform start)
+        {
+            for (Transform t = start; t != null; t = t.parent)
+            {
+                CanvasGroup group = t.GetComponent<CanvasGroup>();
+                if (group != null && group.enabled && !group.interactable)
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        internal static bool AllowsRaycasts(Transform start)
+        {
+            for (Transform t = start; t != null; t = t.parent)
+            {
+                CanvasGroup group = t.GetComponent<CanvasGroup>();
+                if (group != null && group.enabled && !group.blocksRaycasts)
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+    }
+}
