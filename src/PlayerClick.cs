@@ -420,6 +420,10 @@ public class PlayerClick : MonoBehaviour {
     /// <param name="_target"></param>
     /// <param name="_color"></param>
     private void CheckRoutine(UnitScript _target, int _color, int _previous) {
+        // Each throw floods afresh: the marks left by the previous throw are cleared first.
+        for (int i = 0; i < Raycaster.instance.listOfInstObjects.Count; i++) {
+            Raycaster.instance.listOfInstObjects[i].ResetBall();
+        }
         List<UnitScript> currentlyChecked = new List<UnitScript>();
         List<UnitScript> previouslyChecked = new List<UnitScript>();
 
