@@ -518,7 +518,8 @@ public static class GameScene
         chestText.SetActive(false);
         playerClick.chestTextToShow = chestText;
 
-        On(phaseManager.sceneReloadEvent, percent.ResetVictoryState, percent.UpdateTargetObject, levelCounter.CreateLevelImages, () => chestText.SetActive(false));
+        On(phaseManager.sceneReloadEvent, percent.ResetVictoryState, percent.UpdateTargetObject, levelCounter.CreateLevelImages, () => chestText.SetActive(false),
+            () => percent.finishBallText.SetActive(false), () => percent.ballCounterImage.SetActive(false));
     }
 
     static PopUp_Insta MakeInsta(Transform parent, UI_BallList shop, bool endGamePopup)
