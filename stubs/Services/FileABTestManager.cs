@@ -1,5 +1,7 @@
 // Stand-in of the remote-config A/B test server: the cohort is read from a JSON file in the form of
-// Cohort's lists; with no file there is no cohort, as when no experiment runs.
+// Cohort's lists; with no file there is no cohort, as when no experiment runs. Like a fetch from the
+// server, the answer comes a frame after Initialize, once the scene's Start methods have run.
+using System.Collections;
 using System.IO;
 using System.Text.Json;
 using Juicy;
@@ -15,11 +17,16 @@ namespace DraneVan
         protected override void Initialize()
         {
             base.Initialize();
+            StartCoroutine(Fetch());
+        }
 
+        private IEnumerator Fetch()
+        {
+            yield return null;
             if (string.IsNullOrEmpty(cohortPath) || !File.Exists(cohortPath))
             {
-                JalvaTixLog.Log("FileABTestManager : Initialize : no cohort file");
-                return;
+                JalvaTixLog.Log("FileABTestManager : Fetch : no cohort file");
+                yield break;
             }
 
             Cohort cohort;
@@ -29,8 +36,8 @@ namespace DraneVan
             }
             catch (JsonException exception)
             {
-                Debug.LogError("FileABTestManager : Initialize : " + cohortPath + " : " + exception.Message);
-                return;
+                Debug.LogError("FileABTestManager : Fetch : " + cohortPath + " : " + exception.Message);
+                yield break;
             }
 
             cohort.Initialize();
