@@ -22,10 +22,6 @@ namespace UnityEngine
 
         public static RuntimePlatform platform => RuntimePlatform.Android;
 
-        public static bool isEditor => false;
-
-        public static string persistentDataPath => Directory.GetCurrentDirectory();
-
         public static void OpenURL(string url)
         {
             Console.WriteLine("Application.OpenURL: " + url);

@@ -15,7 +15,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float fieldOfView = 60f;
-        public bool orthographic;
         public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
         public DepthTextureMode depthTextureMode;
 

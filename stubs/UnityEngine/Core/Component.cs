@@ -30,11 +30,6 @@ namespace UnityEngine
             return go.GetComponent(type);
         }
 
-        public T[] GetComponents<T>()
-        {
-            return go.GetComponents<T>();
-        }
-
         public T GetComponentInParent<T>(bool includeInactive = false)
         {
             return go.GetComponentInParent<T>(includeInactive);

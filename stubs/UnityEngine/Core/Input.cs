@@ -63,16 +63,6 @@ namespace UnityEngine
             return button == 0 && mouseUp;
         }
 
-        public static bool GetKeyDown(KeyCode key)
-        {
-            return keysDown.Contains(key);
-        }
-
-        public static bool GetKey(KeyCode key)
-        {
-            return keysHeld.Contains(key);
-        }
-
         public static bool GetKeyUp(KeyCode key)
         {
             return keysUp.Contains(key);

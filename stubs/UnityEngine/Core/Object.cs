@@ -28,11 +28,6 @@ namespace UnityEngine
             }
         }
 
-        public int GetInstanceID()
-        {
-            return id;
-        }
-
         public override string ToString()
         {
             return destroyed ? "null" : name + " (" + GetType().FullName + ")";

@@ -62,13 +62,6 @@ namespace UnityEngine
             return Data.ints.TryGetValue(key, out int value) ? value : defaultValue;
         }
 
-        public static void SetFloat(string key, float value)
-        {
-            Remove(key);
-            Data.floats[key] = value;
-            Save();
-        }
-
         public static float GetFloat(string key, float defaultValue = 0f)
         {
             return Data.floats.TryGetValue(key, out float value) ? value : defaultValue;
@@ -77,20 +70,6 @@ namespace UnityEngine
         public static bool HasKey(string key)
         {
             return Data.strings.ContainsKey(key) || Data.ints.ContainsKey(key) || Data.floats.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            Remove(key);
-            Save();
-        }
-
-        public static void DeleteAll()
-        {
-            Data.strings.Clear();
-            Data.ints.Clear();
-            Data.floats.Clear();
-            Save();
         }
 
         public static void Save()

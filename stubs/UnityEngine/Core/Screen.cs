@@ -7,8 +7,6 @@ namespace UnityEngine
 
         public static int height => 1920;
 
-        public static float dpi => 420f;
-
         public static Rect safeArea => new Rect(0f, 0f, width, height);
     }
 }

@@ -7,8 +7,6 @@ namespace UnityEngine
 
         public static float deltaTime => 1f / 60f;
 
-        public static float unscaledDeltaTime => 1f / 60f;
-
         public static float time => (float)exactTime;
 
         public static int frameCount { get; private set; }

@@ -90,8 +90,6 @@ namespace UnityEngine
 
         public Transform root => parentTransform is null ? this : parentTransform.root;
 
-        public int childCount => children.Count;
-
         public Transform GetChild(int index)
         {
             return children[index];
@@ -181,16 +179,6 @@ namespace UnityEngine
             Vector3 local = parentTransform is null ? point : parentTransform.InverseTransformPoint(point);
             Vector3 v = Quaternion.Inverse(localRotationValue) * (local - localPositionValue);
             return new Vector3(Divide(v.x, localScaleValue.x), Divide(v.y, localScaleValue.y), Divide(v.z, localScaleValue.z));
-        }
-
-        public Vector3 TransformDirection(Vector3 direction)
-        {
-            return rotation * direction;
-        }
-
-        public Vector3 InverseTransformDirection(Vector3 direction)
-        {
-            return Quaternion.Inverse(rotation) * direction;
         }
 
         public void Rotate(Vector3 eulers)

@@ -35,14 +35,6 @@ namespace UnityEngine
             LastTrigger = namesByHash.TryGetValue(id, out name) ? name : "#" + id;
         }
 
-        public void ResetTrigger(string name)
-        {
-            if (LastTrigger == name)
-            {
-                LastTrigger = null;
-            }
-        }
-
         public void Rebind()
         {
             LastTrigger = null;

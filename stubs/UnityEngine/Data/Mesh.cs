@@ -21,7 +21,5 @@ namespace UnityEngine
             get { return (int[])meshTriangles.Clone(); }
             set { meshTriangles = value == null ? new int[0] : (int[])value.Clone(); }
         }
-
-        public int vertexCount => meshVertices.Length;
     }
 }

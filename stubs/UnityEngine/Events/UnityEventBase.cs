@@ -10,11 +10,6 @@ namespace UnityEngine.Events
         [SerializeField]
         protected List<Delegate> listeners = new List<Delegate>();
 
-        public void RemoveAllListeners()
-        {
-            listeners.Clear();
-        }
-
         protected void AddDelegate(Delegate call)
         {
             if (call != null)

@@ -3,8 +3,6 @@ namespace UnityEngine
 {
     public class Canvas : Behaviour
     {
-        public int sortingOrder;
-
         public static bool IsShown(GameObject target)
         {
             if (target == null || !target.activeInHierarchy)

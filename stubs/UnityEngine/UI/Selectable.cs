@@ -62,11 +62,6 @@ namespace UnityEngine.UI
             }
         }
 
-        public void SetIsOnWithoutNotify(bool value)
-        {
-            on = value;
-        }
-
         public bool Press()
         {
             if (!isActiveAndEnabled || !IsInteractable())

@@ -7,7 +7,6 @@ namespace UnityEngine
     {
         public const float PI = (float)Math.PI;
         public const float Deg2Rad = PI / 180f;
-        public const float Rad2Deg = 180f / PI;
         public const float Infinity = float.PositiveInfinity;
         public static readonly float Epsilon = float.Epsilon;
 
@@ -97,32 +96,13 @@ namespace UnityEngine
         }
 
         public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);
-        public static int FloorToInt(float f) => (int)Math.Floor(f);
-        public static int CeilToInt(float f) => (int)Math.Ceiling(f);
         public static float Sin(float f) => (float)Math.Sin(f);
         public static float Cos(float f) => (float)Math.Cos(f);
-        public static float Tan(float f) => (float)Math.Tan(f);
         public static float Sqrt(float f) => (float)Math.Sqrt(f);
-        public static float Pow(float f, float p) => (float)Math.Pow(f, p);
-        public static float Sign(float f) => f >= 0f ? 1f : -1f;
 
         public static bool Approximately(float a, float b)
         {
             return Abs(b - a) < Max(1E-06f * Max(Abs(a), Abs(b)), Epsilon * 8f);
-        }
-
-        public static float Repeat(float t, float length)
-        {
-            return Clamp(t - (float)Math.Floor(t / length) * length, 0f, length);
-        }
-
-        public static float MoveTowards(float current, float target, float maxDelta)
-        {
-            if (Abs(target - current) <= maxDelta)
-            {
-                return target;
-            }
-            return current + Sign(target - current) * maxDelta;
         }
 
         public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)

@@ -48,16 +48,9 @@ namespace UnityEngine
             float mag = value.magnitude;
             return mag > 1e-5f ? value / mag : zero;
         }
-
-        public static float Magnitude(Vector3 v) => v.magnitude;
         public static float SqrMagnitude(Vector3 v) => v.sqrMagnitude;
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
         public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
-
-        public static Vector3 Cross(Vector3 a, Vector3 b)
-        {
-            return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
-        }
 
         public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 
@@ -65,28 +58,6 @@ namespace UnityEngine
         {
             t = Mathf.Clamp01(t);
             return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
-        }
-
-        public static float Angle(Vector3 from, Vector3 to)
-        {
-            float denominator = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
-            if (denominator < 1e-15f)
-            {
-                return 0f;
-            }
-            float dot = Mathf.Clamp(Dot(from, to) / denominator, -1f, 1f);
-            return (float)Math.Acos(dot) * Mathf.Rad2Deg;
-        }
-
-        public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
-        {
-            Vector3 delta = target - current;
-            float dist = delta.magnitude;
-            if (dist <= maxDistanceDelta || dist == 0f)
-            {
-                return target;
-            }
-            return current + delta / dist * maxDistanceDelta;
         }
 
         public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime)
