@@ -27,6 +27,8 @@ public static class Program
         }
 
         GameHost.Boot(scene, cohortPath);
+        // The first frame is shown before the player can type anything.
+        UnityEngine.PlayerLoop.Frame();
         TextReader input = inputPath != null ? File.OpenText(inputPath) : Console.In;
         string line;
         while ((line = input.ReadLine()) != null && GameHost.Execute(line))
