@@ -29,23 +29,20 @@ namespace UnityEngine
 
         internal static bool AllowsInteraction(Transform start)
         {
-            for (Transform t = start; t != null; t = t.parent)
-            {
-                CanvasGroup group = t.GetComponent<CanvasGroup>();
-                if (group != null && group.enabled && !group.interactable)
-                {
-                    return false;
-                }
-            }
-            return true;
+            return Allows(start, group => group.interactable);
         }
 
         internal static bool AllowsRaycasts(Transform start)
         {
+            return Allows(start, group => group.blocksRaycasts);
+        }
+
+        static bool Allows(Transform start, System.Func<CanvasGroup, bool> allows)
+        {
             for (Transform t = start; t != null; t = t.parent)
             {
                 CanvasGroup group = t.GetComponent<CanvasGroup>();
-                if (group != null && group.enabled && !group.blocksRaycasts)
+                if (group != null && group.enabled && !allows(group))
                 {
                     return false;
                 }

@@ -1,5 +1,6 @@
 // Stand-in of the Unity engine (UnityEngine.Gradient): colour and alpha keys evaluated linearly over 0..1.
 using System;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -46,22 +47,14 @@ namespace UnityEngine
             Color c = Color.white;
             if (colorKeys != null && colorKeys.Length > 0)
             {
-                float[] times = new float[colorKeys.Length];
-                for (int i = 0; i < times.Length; i++)
-                {
-                    times[i] = colorKeys[i].time;
-                }
+                float[] times = colorKeys.Select(key => key.time).ToArray();
                 int k = Segment(times, time, out float t);
                 c = Color.Lerp(colorKeys[k].color, colorKeys[Math.Min(k + 1, times.Length - 1)].color, t);
             }
             float a = 1f;
             if (alphaKeys != null && alphaKeys.Length > 0)
             {
-                float[] times = new float[alphaKeys.Length];
-                for (int i = 0; i < times.Length; i++)
-                {
-                    times[i] = alphaKeys[i].time;
-                }
+                float[] times = alphaKeys.Select(key => key.time).ToArray();
                 int k = Segment(times, time, out float t);
                 a = Mathf.Lerp(alphaKeys[k].alpha, alphaKeys[Math.Min(k + 1, times.Length - 1)].alpha, t);
             }
