@@ -2,7 +2,6 @@
 // at the shape, and the shape's balls as the player sees them.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Text.Json;
 using UnityEngine;
@@ -36,9 +35,7 @@ public static class GamePlay
             }
             lists[words[0]].Add(new Dictionary<string, object> { { "name", words[1] }, { "value", value } });
         }
-        string path = Path.Combine(Path.GetTempPath(), "cohort-" + Guid.NewGuid() + ".json");
-        File.WriteAllText(path, JsonSerializer.Serialize(lists));
-        return path;
+        return Play.CohortFile(JsonSerializer.Serialize(lists));
     }
 
     public static List<UnitScript> Balls

@@ -38,6 +38,16 @@ public static class Play
         get { return output.ToString(); }
     }
 
+    /// <summary>
+    /// A cohort file for the remote-config stand-in, in a file of its own.
+    /// </summary>
+    public static string CohortFile(string json)
+    {
+        string path = Path.Combine(Path.GetTempPath(), "cohort-" + Guid.NewGuid() + ".json");
+        File.WriteAllText(path, json);
+        return path;
+    }
+
     public static string Screen()
     {
         return GameHost.ScreenText();

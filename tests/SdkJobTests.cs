@@ -1,4 +1,3 @@
-using System.IO;
 using DraneVan;
 using Juicy;
 using JalvaTixSample;
@@ -8,13 +7,6 @@ using Xunit;
 
 public class SdkJobTests
 {
-    public static string CohortFile(string json)
-    {
-        string path = Path.Combine(Path.GetTempPath(), "cohort-" + System.Guid.NewGuid() + ".json");
-        File.WriteAllText(path, json);
-        return path;
-    }
-
     [Fact]
     public void S1_PrivacyPopUpStoresConsentAcrossStarts()
     {
@@ -85,7 +77,7 @@ public class SdkJobTests
     [Fact]
     public void G15_CohortFileSetsAdsAndGame()
     {
-        string cohort = CohortFile("""
+        string cohort = Play.CohortFile("""
             {"variantID":7,"strings":[{"name":"diffstring","value":"nbball:5|x|y|z"},{"name":"ABTestVariantName","value":"game"}],
              "ints":[{"name":"bossMode","value":2},{"name":"interstitialPeriod","value":1},{"name":"meshList","value":4}],
              "floats":[{"name":"delayBetweenInterstitial","value":0}],"bools":[{"name":"chestEnding","value":true}]}

@@ -81,7 +81,7 @@ public class SdkRuleTests
     [Fact]
     public void CohortSetBeforeASceneWokeReachesItsBehaviours()
     {
-        string cohort = SdkJobTests.CohortFile("""
+        string cohort = Play.CohortFile("""
             {"variantID":9,"strings":[{"name":"ABTestVariantName","value":"sample"}],
              "colors":[{"name":"Background","value":{"r":0.2,"g":0.4,"b":0.8,"a":1}}]}
             """);
