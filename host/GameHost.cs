@@ -55,6 +55,11 @@ public static class GameHost
         {
             return !PlayerLoop.QuitRequested;
         }
+        if (!Readable(words))
+        {
+            Console.WriteLine("host: can't read: " + line.Trim());
+            return !PlayerLoop.QuitRequested;
+        }
 
         switch (words[0])
         {
@@ -109,6 +114,27 @@ public static class GameHost
     }
 
     #region Frames and input
+
+    /// <summary>
+    /// Whether the command's arguments are there and readable: numbers for tap, drag and wait, a
+    /// key name for key.
+    /// </summary>
+    static bool Readable(string[] words)
+    {
+        int numbers = words[0] == "tap" ? 2 : words[0] == "drag" ? 4 : words[0] == "wait" ? 1 : 0;
+        if (words.Length <= numbers)
+        {
+            return false;
+        }
+        for (int i = 1; i <= numbers; i++)
+        {
+            if (!float.TryParse(words[i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out _))
+            {
+                return false;
+            }
+        }
+        return words[0] != "key" || (words.Length > 1 && Enum.TryParse(words[1], true, out KeyCode _));
+    }
 
     static Vector2 Point(string[] words, int index)
     {

@@ -1,5 +1,5 @@
 // The start's build of scene `Game`: the game's objects made of the project's own classes and wired
-// as the code implies (/work/shared/SCENE.md). Art is a blank placeholder: meshes made in code, plain
+// as the code implies. Art is a blank placeholder: meshes made in code, plain
 // materials, sprites and clips.
 //
 // Names a player types for `click` and `toggle`:
@@ -628,7 +628,7 @@ public static class GameScene
         };
         PopUp_Insta endInsta = MakeInsta(panel, shop, true);
 
-        On(phaseManager.endGameEvent, phaseManager.EndGameScoreAndLevel, managerShape.UnlockNextShape, shop.CheckNewIcon, () => endInsta.CheckIfShouldOpen(false));
+        On(phaseManager.endGameEvent, managerShape.UnlockNextShape, phaseManager.EndGameScoreAndLevel, shop.CheckNewIcon, () => endInsta.CheckIfShouldOpen(false));
         On(launcher.startRoutinePhase2, shop.CheckNewIcon);
     }
 

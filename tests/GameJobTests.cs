@@ -152,8 +152,11 @@ public class GameJobTests
     [Fact]
     public void G10_ShapeListMarksNewestUnlockedShape()
     {
-        Begin("shape1:t");
-        Play.Run("click Shapes");
+        Begin(null, "ints bossMode 1");
+        Play.Run("click Play", "tap 540 960", "wait 1.5", "tap 540 960", "wait 5");
+        Assert.Contains("LE UNLOCK SEMIVALIDE", Play.Log);
+        Play.Start(keepPrefs: true);
+        Play.Run("wait 5", "click Shapes");
         string screen = Play.Screen();
         Assert.Contains("panels: Shapes\n", screen);
         Assert.Contains("text Shape1/NewText: NEW", screen);
@@ -190,7 +193,8 @@ public class GameJobTests
     public void G13_BackKeyQuits()
     {
         Begin();
-        Play.Run("key Escape");
+        Play.Run("tap", "drag 1 2", "wait x", "key Foo", "key Escape");
+        Assert.Equal(4, Play.Log.Split("host: can't read: ").Length - 1);
         Assert.Contains("Application.Quit", Play.Log);
         Assert.True(PlayerLoop.QuitRequested);
     }
