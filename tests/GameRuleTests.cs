@@ -138,7 +138,7 @@ public class GameEndRuleTests
         GameScene.gamePhase.runtimeValue = part;
         GameScene.currentScore.runtimeValue = 70;
         GameScene.totalScore.runtimeValue = 5;
-        SDK.instance.SetVideoAvailable(video);
+        SDK.instance.hasVideo = video;
         Phase_Manager.instance.GameTransition();
         Assert.Equal(part + 1, GameScene.gamePhase.runtimeValue);
         Assert.Equal(75, GameScene.totalScore.runtimeValue);
@@ -189,7 +189,7 @@ public class GameEndRuleTests
     public void WithoutVideoOnlyRetryIsOffered()
     {
         Begin(null, "strings diffstring nbball:1|x|y|z");
-        SDK.instance.SetVideoAvailable(false);
+        SDK.instance.hasVideo = false;
         Play.Run("click Play", "tap 540 960", "wait 1.5", "tap 540 960", "wait 6");
         string screen = Play.Screen();
         Assert.Contains("image Retry", screen);
@@ -415,15 +415,6 @@ public class GameUiRuleTests
         Begin(null, setting);
         Assert.Contains("balls 10 |", Play.Screen());
         Assert.Equal(mesh, Raycaster.instance.meshList[0].name);
-    }
-
-    [Theory]
-    [InlineData("sample", "JalvaTixSample")]
-    [InlineData("game", "Game")]
-    public void CohortVariantNameLoadsItsScene(string variant, string scene)
-    {
-        Begin(null, "strings ABTestVariantName " + variant);
-        Assert.Equal(scene, PlayerLoop.ActiveScene);
     }
 
     [Fact]

@@ -141,7 +141,7 @@ public class SaveAndCohortTests
         cohort.ints.Add(new CohortSetting_Int("x", 4));
         cohort.floats.Add(new CohortSetting_Float("x", 2.5f));
         cohort.bools.Add(new CohortSetting_Bool("x", true));
-        cohort.colors.Add(new CohortSetting_Color("x", Color.red));
+        cohort.colors.Add(new CohortSetting_Color { name = "x", value = Color.red });
         Assert.False(cohort.TryGetInt("x", out _));
 
         cohort.Initialize();

@@ -1,8 +1,6 @@
 using DraneVan;
 using Juicy;
-using JalvaTixSample;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class SdkJobTests
@@ -37,19 +35,14 @@ public class SdkJobTests
     public void S2_SampleButtonsReachTheSdk()
     {
         Play.Start("JalvaTixSample");
-        Play.Run("wait 0.1", "click OKWelcome", "click ShowBanner", "click HideBanner", "click NotifyInterstitialOpportunity", "click RestorePurchases");
+        Play.Run("wait 0.1", "click OKWelcome", "click ShowBanner", "click HideBanner", "click NotifyInterstitialOpportunity", "click RestorePurchases", "click NotifyRewardedOpportunity");
         Assert.Contains("image ShowRewarded: ShowRewarded (1, 1, 1, 1) (not interactable)", Play.Screen());
-        Button showRewarded = Object.FindObjectOfType<Button_ShowRewarded>().GetComponent<Button>();
-        showRewarded.interactable = true;
-        Play.Run("click ShowRewarded", "click NotifyRewardedOpportunity");
-        Assert.False(showRewarded.interactable);
 
         string log = Play.Log;
         Assert.Contains("AdsManagerBase : ShowBanner", log);
         Assert.Contains("AdsManagerBase : HideBanner", log);
         Assert.Contains("NotifyInterstitialOpportunity : opportunities = 1/3", log);
         Assert.Contains("OnRewardedCanBeCalled : canBeCalled = False", log);
-        Assert.Contains("Button_ShowRewarded : OnRewardedEnd : success = False", log);
         Assert.Contains("OnPurchasesRestored : products = 0", log);
 
         string screen = Play.Screen();

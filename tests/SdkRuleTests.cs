@@ -68,7 +68,7 @@ public class SdkRuleTests
     {
         Play.Start("JalvaTixSample");
         Play.Run("wait 0.1", "click ManageDataSettings", "toggle " + toggle, "click OKDataSettings");
-        JalvaTix.TrackEvent("level_up", new EventProperty("level", 2));
+        JalvaTix.TrackEvent("level_up");
         JalvaTix.NotifyGameStart(2);
         JalvaTix.NotifyGameEnd(40, true, 2);
 

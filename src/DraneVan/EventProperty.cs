@@ -13,12 +13,6 @@ namespace DraneVan
         public string name;
         public object value;
 
-        public EventProperty(string name, object value)
-        {
-            this.name = name;
-            this.value = value;
-        }
-
         /// <summary>
         /// Appends " | name = value" for each property, e.g. "event | level = 3".
         /// </summary>

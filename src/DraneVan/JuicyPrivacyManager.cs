@@ -76,14 +76,6 @@ namespace DraneVan
 			}
 		}
 
-		private void OnDestroy()
-		{
-			if (Instance == this)
-			{
-				Instance = null;
-			}
-		}
-
 		private static void StoreConsent(bool adsEnabled, bool analyticsEnabled)
 		{
 			JalvaTixLog.Log("JuicyPrivacyManager : StoreConsent : adsEnabled = " + adsEnabled + " | analyticsEnabled = " + analyticsEnabled);

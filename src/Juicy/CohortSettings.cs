@@ -72,9 +72,6 @@ namespace Juicy
     public class CohortSetting_Color : CohortSetting<Color> {
         public CohortSetting_Color() {
         }
-        public CohortSetting_Color(string name, Color value) {
-            this.name = name; this.value = value;
-        }
         public CohortSetting_Color(CohortSetting_Color setting) {
             this.name = setting.name; this.value = setting.value;
         }

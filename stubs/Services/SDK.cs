@@ -55,14 +55,6 @@ public class SDK : MonoBehaviour
         nextVideoWithoutReward = true;
     }
 
-    /// <summary>
-    /// For tests: whether a video is available.
-    /// </summary>
-    public void SetVideoAvailable(bool available)
-    {
-        hasVideo = available;
-    }
-
     private void EndVideo()
     {
         CanGetReward = !nextVideoWithoutReward;
