@@ -29,19 +29,6 @@ namespace UnityEngine
         }
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class TooltipAttribute : Attribute
-    {
-        public TooltipAttribute(string tooltip)
-        {
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class TextAreaAttribute : Attribute
-    {
-    }
-
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class AddComponentMenu : Attribute
     {
@@ -55,7 +42,6 @@ namespace UnityEngine
     {
         public string fileName { get; set; }
         public string menuName { get; set; }
-        public int order { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
@@ -72,13 +58,5 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class ExecuteInEditMode : Attribute
     {
-    }
-
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public sealed class RequireComponent : Attribute
-    {
-        public RequireComponent(Type requiredComponent)
-        {
-        }
     }
 }

@@ -1,6 +1,4 @@
 // Stand-in of the Unity engine (UnityEngine.Component, Behaviour): parts of a GameObject; Behaviour can be enabled.
-using System;
-
 namespace UnityEngine
 {
     public class Component : Object
@@ -14,20 +12,9 @@ namespace UnityEngine
 
         public Transform transform => go.transform;
 
-        public string tag
-        {
-            get { return go.tag; }
-            set { go.tag = value; }
-        }
-
         public T GetComponent<T>()
         {
             return go.GetComponent<T>();
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return go.GetComponent(type);
         }
 
         public T GetComponentInParent<T>(bool includeInactive = false)

@@ -1,14 +1,10 @@
-// Stand-in of the Unity engine (UnityEngine.Coroutine, YieldInstruction, WaitForSeconds): what coroutines yield.
+// Stand-in of the Unity engine (UnityEngine.Coroutine, WaitForSeconds): what coroutines yield.
 using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class YieldInstruction
-    {
-    }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
 
@@ -18,10 +14,9 @@ namespace UnityEngine
         }
     }
 
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal readonly MonoBehaviour owner;
-        internal readonly IEnumerator routine;
         internal readonly string methodName;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         readonly List<Coroutine> waiters = new List<Coroutine>();
@@ -33,7 +28,6 @@ namespace UnityEngine
         internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
         {
             this.owner = owner;
-            this.routine = routine;
             this.methodName = methodName;
             stack.Push(routine);
         }

@@ -13,10 +13,6 @@ namespace UnityEngine
         public int layer;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -24,17 +20,7 @@ namespace UnityEngine
             PlayerLoop.gameObjects.Add(this);
         }
 
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type type in components)
-            {
-                AddComponent(type);
-            }
-        }
-
         public Transform transform { get; private set; }
-
-        public GameObject gameObject => this;
 
         public bool activeSelf => activeSelfValue;
 
@@ -128,18 +114,6 @@ namespace UnityEngine
                 }
             }
             return default;
-        }
-
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in components)
-            {
-                if (type.IsInstanceOfType(c))
-                {
-                    return c;
-                }
-            }
-            return null;
         }
 
         public T[] GetComponents<T>()

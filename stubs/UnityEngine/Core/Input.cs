@@ -8,8 +8,7 @@ namespace UnityEngine
         Began,
         Moved,
         Stationary,
-        Ended,
-        Canceled
+        Ended
     }
 
     public enum KeyCode
@@ -35,8 +34,6 @@ namespace UnityEngine
         static bool mouseHeld;
         static bool mouseUp;
         static Touch[] touches = new Touch[0];
-        static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-        static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
 
         public static Vector3 mousePosition { get; private set; }
@@ -83,8 +80,6 @@ namespace UnityEngine
 
         public static void SetKeys(KeyCode[] down, KeyCode[] held, KeyCode[] up)
         {
-            Fill(keysDown, down);
-            Fill(keysHeld, held);
             Fill(keysUp, up);
         }
 

@@ -36,25 +36,6 @@ namespace UnityEngine
             }
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine co in running.ToArray())
-            {
-                if (co.routine == routine)
-                {
-                    co.Finish();
-                }
-            }
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null && routine.owner == this)
-            {
-                routine.Finish();
-            }
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine co in running.ToArray())
@@ -77,11 +58,6 @@ namespace UnityEngine
         public void CancelInvoke(string methodName)
         {
             PlayerLoop.invokes.RemoveAll(i => i.owner == this && i.methodName == methodName);
-        }
-
-        public void CancelInvoke()
-        {
-            PlayerLoop.invokes.RemoveAll(i => i.owner == this);
         }
 
         public static void print(object message)

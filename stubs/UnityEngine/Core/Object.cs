@@ -91,11 +91,6 @@ namespace UnityEngine
             return (T)Cloner.Instantiate(original, parent, false, Vector3.zero, Quaternion.identity);
         }
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return (T)Cloner.Instantiate(original, null, true, position, rotation);
-        }
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
         {
             return (T)Cloner.Instantiate(original, parent, true, position, rotation);

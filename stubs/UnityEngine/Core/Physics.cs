@@ -8,10 +8,7 @@ namespace UnityEngine
     {
         public Collider collider;
         public Vector3 point;
-        public Vector3 normal;
         public float distance;
-
-        public Transform transform => collider?.transform;
     }
 
     public class Collider : Component
@@ -72,20 +69,7 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public const int AllLayers = -1;
-        public const int DefaultRaycastLayers = -5;
-
         internal static readonly List<Collider> colliders = new List<Collider>();
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo)
-        {
-            return Raycast(ray, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers);
-        }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-        {
-            return Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers);
-        }
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
@@ -97,16 +81,10 @@ namespace UnityEngine
                 {
                     found = true;
                     Vector3 point = ray.GetPoint(distance);
-                    Vector3 normal = c is SphereCollider s ? (point - s.WorldCenter).normalized : -ray.direction;
-                    hitInfo = new RaycastHit { collider = c, point = point, normal = normal, distance = distance };
+                    hitInfo = new RaycastHit { collider = c, point = point, distance = distance };
                 }
             }
             return found;
-        }
-
-        public static Collider[] OverlapSphere(Vector3 position, float radius)
-        {
-            return OverlapSphere(position, radius, AllLayers);
         }
 
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)

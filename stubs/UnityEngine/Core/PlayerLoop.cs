@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 
 namespace UnityEngine
 {
@@ -55,8 +54,6 @@ namespace UnityEngine
         public static bool QuitRequested { get; set; }
 
         public static string ActiveScene { get; private set; } = "";
-
-        public static bool ThrowExceptions { get; set; }
 
         public static void RegisterScene(string name, Action build)
         {
@@ -465,10 +462,6 @@ namespace UnityEngine
 
         internal static void Report(Exception e)
         {
-            if (ThrowExceptions)
-            {
-                ExceptionDispatchInfo.Capture(e).Throw();
-            }
             Debug.LogException(e);
         }
 

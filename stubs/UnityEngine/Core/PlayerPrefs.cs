@@ -12,7 +12,6 @@ namespace UnityEngine
         {
             public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
             public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
-            public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
         }
 
         static Store store;
@@ -32,7 +31,6 @@ namespace UnityEngine
                     store = File.Exists(FilePath) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(FilePath)) : new Store();
                     store.strings ??= new Dictionary<string, string>();
                     store.ints ??= new Dictionary<string, int>();
-                    store.floats ??= new Dictionary<string, float>();
                 }
                 return store;
             }
@@ -62,14 +60,9 @@ namespace UnityEngine
             return Data.ints.TryGetValue(key, out int value) ? value : defaultValue;
         }
 
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            return Data.floats.TryGetValue(key, out float value) ? value : defaultValue;
-        }
-
         public static bool HasKey(string key)
         {
-            return Data.strings.ContainsKey(key) || Data.ints.ContainsKey(key) || Data.floats.ContainsKey(key);
+            return Data.strings.ContainsKey(key) || Data.ints.ContainsKey(key);
         }
 
         public static void Save()
@@ -83,7 +76,6 @@ namespace UnityEngine
         {
             Data.strings.Remove(key);
             Data.ints.Remove(key);
-            Data.floats.Remove(key);
         }
     }
 }

@@ -1,5 +1,4 @@
 // Stand-in of the Unity engine (UnityEngine.Transform): position, rotation and scale in a parent-child hierarchy.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -10,7 +9,7 @@ namespace UnityEngine
         Self
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         [SerializeField]
         Vector3 localPositionValue;
@@ -26,12 +25,6 @@ namespace UnityEngine
         {
             get { return localPositionValue; }
             set { localPositionValue = value; }
-        }
-
-        public Quaternion localRotation
-        {
-            get { return localRotationValue; }
-            set { localRotationValue = value; }
         }
 
         public Vector3 localScale
@@ -68,12 +61,6 @@ namespace UnityEngine
             set { rotation = Quaternion.Euler(value); }
         }
 
-        public Vector3 localEulerAngles
-        {
-            get { return localRotationValue.eulerAngles; }
-            set { localRotationValue = Quaternion.Euler(value); }
-        }
-
         public Vector3 lossyScale => parentTransform is null ? localScaleValue : Vector3.Scale(parentTransform.lossyScale, localScaleValue);
 
         public Vector3 up => rotation * Vector3.up;
@@ -93,30 +80,6 @@ namespace UnityEngine
         public Transform GetChild(int index)
         {
             return children[index];
-        }
-
-        public Transform Find(string name)
-        {
-            Transform current = this;
-            foreach (string part in name.Split('/'))
-            {
-                current = current.children.Find(c => c.name == part);
-                if (current is null)
-                {
-                    return null;
-                }
-            }
-            return current;
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return children.ToArray().GetEnumerator();
-        }
-
-        public void SetParent(Transform parent)
-        {
-            SetParent(parent, true);
         }
 
         public void SetParent(Transform parent, bool worldPositionStays)
@@ -179,11 +142,6 @@ namespace UnityEngine
             Vector3 local = parentTransform is null ? point : parentTransform.InverseTransformPoint(point);
             Vector3 v = Quaternion.Inverse(localRotationValue) * (local - localPositionValue);
             return new Vector3(Divide(v.x, localScaleValue.x), Divide(v.y, localScaleValue.y), Divide(v.z, localScaleValue.z));
-        }
-
-        public void Rotate(Vector3 eulers)
-        {
-            Rotate(eulers, Space.Self);
         }
 
         public void Rotate(Vector3 eulers, Space relativeTo)

@@ -1,14 +1,8 @@
-// Stand-in of the Unity engine (UnityEngine.Animator): no animation; remembers the last trigger for the screen print.
-using System.Collections.Generic;
-
+// Stand-in of the Unity engine (UnityEngine.Animator): no animation.
 namespace UnityEngine
 {
     public class Animator : Behaviour
     {
-        private static readonly Dictionary<int, string> namesByHash = new Dictionary<int, string>();
-
-        public string LastTrigger { get; private set; }
-
         public static int StringToHash(string name)
         {
             unchecked
@@ -18,26 +12,20 @@ namespace UnityEngine
                 {
                     hash = (hash ^ c) * 16777619;
                 }
-                int result = (int)hash;
-                namesByHash[result] = name;
-                return result;
+                return (int)hash;
             }
         }
 
         public void SetTrigger(string name)
         {
-            LastTrigger = name;
         }
 
         public void SetTrigger(int id)
         {
-            string name;
-            LastTrigger = namesByHash.TryGetValue(id, out name) ? name : "#" + id;
         }
 
         public void Rebind()
         {
-            LastTrigger = null;
         }
     }
 }

@@ -5,10 +5,6 @@ namespace UnityEngine
     {
         public float length;
 
-        public AudioClip()
-        {
-        }
-
         public AudioClip(string name, float length)
         {
             this.name = name;

@@ -4,15 +4,5 @@ namespace UnityEngine
     public class Material : Object
     {
         public Color color = Color.white;
-
-        public Material()
-        {
-        }
-
-        public Material(Material source)
-        {
-            name = source.name;
-            color = source.color;
-        }
     }
 }

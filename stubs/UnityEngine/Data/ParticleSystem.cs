@@ -5,7 +5,6 @@ namespace UnityEngine
 {
     public enum ParticleSystemSimulationSpace
     {
-        Local,
         World,
         Custom
     }
@@ -19,22 +18,7 @@ namespace UnityEngine
         [SerializeField]
         private Transform customSimulationSpace;
 
-        [NonSerialized]
-        private bool playing;
-
         public MainModule main => new MainModule(this);
-
-        public bool isPlaying => playing;
-
-        public void Play()
-        {
-            playing = true;
-        }
-
-        public void Stop()
-        {
-            playing = false;
-        }
 
         public struct MainModule
         {

@@ -3,10 +3,6 @@ namespace UnityEngine
 {
     public class Sprite : Object
     {
-        public Sprite()
-        {
-        }
-
         public Sprite(string name)
         {
             this.name = name;

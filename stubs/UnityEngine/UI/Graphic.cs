@@ -5,22 +5,6 @@ namespace UnityEngine.UI
     {
         public Color color = Color.white;
         public bool raycastTarget = true;
-
-        public Canvas canvas
-        {
-            get
-            {
-                for (Transform t = transform; t != null; t = t.parent)
-                {
-                    Canvas found = t.GetComponent<Canvas>();
-                    if (found != null)
-                    {
-                        return found;
-                    }
-                }
-                return null;
-            }
-        }
     }
 
     public class Image : Graphic
@@ -40,7 +24,6 @@ namespace UnityEngine.UI
     public class Text : Graphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public class RectMask2D : Behaviour

@@ -32,7 +32,7 @@ namespace UnityEngine.UI
                 RectTransform rectTransform = graphic.transform as RectTransform;
                 if (rectTransform != null && rectTransform.GetScreenRect().Contains(eventData.position))
                 {
-                    resultAppendList.Add(new RaycastResult { gameObject = graphic.gameObject });
+                    resultAppendList.Add(new RaycastResult());
                 }
             }
         }
@@ -56,6 +56,5 @@ namespace UnityEngine.EventSystems
 
     public struct RaycastResult
     {
-        public GameObject gameObject;
     }
 }

@@ -61,15 +61,5 @@ namespace UnityEngine.UI
                 }
             }
         }
-
-        public bool Press()
-        {
-            if (!isActiveAndEnabled || !IsInteractable())
-            {
-                return false;
-            }
-            isOn = !isOn;
-            return true;
-        }
     }
 }

@@ -6,6 +6,5 @@ namespace TMPro
     public class TextMeshProUGUI : Graphic
     {
         public string text = "";
-        public float fontSize = 36f;
     }
 }

@@ -39,9 +39,6 @@ namespace UnityEngine
             return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
         }
 
-        public static bool operator ==(Color lhs, Color rhs) => lhs.Equals(rhs);
-        public static bool operator !=(Color lhs, Color rhs) => !lhs.Equals(rhs);
-
         public bool Equals(Color other) => r.Equals(other.r) && g.Equals(other.g) && b.Equals(other.b) && a.Equals(other.a);
         public override bool Equals(object other) => other is Color c && Equals(c);
         public override int GetHashCode() => HashCode.Combine(r, g, b, a);

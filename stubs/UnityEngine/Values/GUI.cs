@@ -7,11 +7,6 @@ namespace UnityEngine
     {
         public static readonly List<string> Labels = new List<string>();
 
-        public static void Label(Rect position, string text)
-        {
-            Labels.Add(text);
-        }
-
         public static void Label(Rect position, string text, GUIStyle style)
         {
             Labels.Add(text);

@@ -107,13 +107,6 @@ namespace UnityEngine
             return new Quaternion(q.x / mag, q.y / mag, q.z / mag, q.w / mag);
         }
 
-        public void Normalize()
-        {
-            this = Normalize(this);
-        }
-
-        public Quaternion normalized => Normalize(this);
-
         public static Quaternion operator *(Quaternion a, Quaternion b)
         {
             return new Quaternion(
@@ -142,9 +135,6 @@ namespace UnityEngine
                 (xy + wz) * v.x + (1f - (xx + zz)) * v.y + (yz - wx) * v.z,
                 (xz - wy) * v.x + (yz + wx) * v.y + (1f - (xx + yy)) * v.z);
         }
-
-        public static bool operator ==(Quaternion a, Quaternion b) => Dot(a, b) > 0.999999f;
-        public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
 
         public bool Equals(Quaternion other) => x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z) && w.Equals(other.w);
         public override bool Equals(object other) => other is Quaternion q && Equals(q);

@@ -25,7 +25,5 @@ namespace UnityEngine
         }
 
         public Vector3 GetPoint(float distance) => rayOrigin + rayDirection * distance;
-
-        public override string ToString() => "Origin: " + rayOrigin + ", Dir: " + rayDirection;
     }
 }

@@ -1,11 +1,10 @@
 // Stand-in of the Unity engine (UnityEngine.Rect): axis-aligned 2D rectangle (x, y is the min corner).
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
     [Serializable]
-    public struct Rect : IEquatable<Rect>
+    public struct Rect
     {
         public float x;
         public float y;
@@ -20,35 +19,14 @@ namespace UnityEngine
             this.height = height;
         }
 
-        public Rect(Vector2 position, Vector2 size) : this(position.x, position.y, size.x, size.y)
-        {
-        }
-
         public float xMin => x;
         public float yMin => y;
         public float xMax => x + width;
         public float yMax => y + height;
-        public Vector2 position => new Vector2(x, y);
-        public Vector2 size => new Vector2(width, height);
-        public Vector2 center => new Vector2(x + width / 2f, y + height / 2f);
 
         public bool Contains(Vector2 point)
         {
             return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-        }
-
-        public bool Contains(Vector3 point) => Contains(new Vector2(point.x, point.y));
-
-        public static bool operator ==(Rect a, Rect b) => a.Equals(b);
-        public static bool operator !=(Rect a, Rect b) => !a.Equals(b);
-
-        public bool Equals(Rect other) => x.Equals(other.x) && y.Equals(other.y) && width.Equals(other.width) && height.Equals(other.height);
-        public override bool Equals(object other) => other is Rect r && Equals(r);
-        public override int GetHashCode() => HashCode.Combine(x, y, width, height);
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height);
         }
     }
 }

@@ -1,11 +1,10 @@
-// Stand-in of the Unity engine (UnityEngine.Vector2): plain 2D vector; == and Equals are exact.
+// Stand-in of the Unity engine (UnityEngine.Vector2): plain 2D vector.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
     [Serializable]
-    public struct Vector2 : IEquatable<Vector2>
+    public struct Vector2
     {
         public float x;
         public float y;
@@ -17,26 +16,6 @@ namespace UnityEngine
         }
 
         public static Vector2 zero => new Vector2(0f, 0f);
-        public static Vector2 one => new Vector2(1f, 1f);
-        public static Vector2 up => new Vector2(0f, 1f);
-        public static Vector2 down => new Vector2(0f, -1f);
-        public static Vector2 left => new Vector2(-1f, 0f);
-        public static Vector2 right => new Vector2(1f, 0f);
-
-        public float magnitude => (float)Math.Sqrt(x * x + y * y);
-        public float sqrMagnitude => x * x + y * y;
-
-        public Vector2 normalized
-        {
-            get
-            {
-                float mag = magnitude;
-                return mag > 1e-5f ? this / mag : zero;
-            }
-        }
-
-        public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
-        public static float Dot(Vector2 a, Vector2 b) => a.x * b.x + a.y * b.y;
 
         public static Vector2 Lerp(Vector2 a, Vector2 b, float t)
         {
@@ -44,25 +23,6 @@ namespace UnityEngine
             return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
         }
 
-        public static Vector2 Scale(Vector2 a, Vector2 b) => new Vector2(a.x * b.x, a.y * b.y);
-
         public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
-        public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
-        public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
-        public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
-        public static Vector2 operator *(float d, Vector2 a) => new Vector2(a.x * d, a.y * d);
-        public static Vector2 operator *(Vector2 a, Vector2 b) => new Vector2(a.x * b.x, a.y * b.y);
-        public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
-        public static bool operator ==(Vector2 a, Vector2 b) => a.x == b.x && a.y == b.y;
-        public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
-
-        public bool Equals(Vector2 other) => x.Equals(other.x) && y.Equals(other.y);
-        public override bool Equals(object other) => other is Vector2 v && Equals(v);
-        public override int GetHashCode() => HashCode.Combine(x, y);
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2})", x, y);
-        }
     }
 }
