@@ -93,7 +93,7 @@ public static class GameHost
                 break;
             case "key":
                 KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), words[1], true);
-                Input.SetKeys(new KeyCode[0], new KeyCode[0], new[] { key });
+                Input.SetKeysUp(new[] { key });
                 Frame();
                 break;
             case "wait":

@@ -78,7 +78,7 @@ namespace UnityEngine
             touches = current ?? new Touch[0];
         }
 
-        public static void SetKeys(KeyCode[] down, KeyCode[] held, KeyCode[] up)
+        public static void SetKeysUp(KeyCode[] up)
         {
             Fill(keysUp, up);
         }
@@ -87,7 +87,7 @@ namespace UnityEngine
         {
             SetMouse(mousePosition, false, false, false);
             SetTouches();
-            SetKeys(null, null, null);
+            SetKeysUp(null);
         }
 
         static void Fill(HashSet<KeyCode> set, KeyCode[] keys)
