@@ -23,6 +23,8 @@ public class Holder_Audio : ScriptableObject
     /// </summary>
     AudioSource SelectASource()
     {
+        // Sources destroyed with their camera by a scene load leave the pool.
+        _listOfSources.RemoveAll(source => source == null);
         for (int i = 0; i < _listOfSources.Count; i++)
         {
             if (!_listOfSources[i].isPlaying)
@@ -86,9 +88,8 @@ public class Holder_Audio : ScriptableObject
             AudioSource choosenAS = null;
             if (isMusic)
             {
-                // Each music play creates a new source and only the newest one is kept in
-                // _musicSource.
-                choosenAS = InstantiateNewAS();
+                // Music keeps one source, made again only once a scene load has destroyed it.
+                choosenAS = _musicSource != null ? _musicSource : InstantiateNewAS();
                 _musicSource = choosenAS;
             }
             else
@@ -97,8 +98,7 @@ public class Holder_Audio : ScriptableObject
             }
             choosenAS.loop = _isLooping;
             choosenAS.volume = _volume;
-            // Pitch changes only when _randomPitch is above zero. A reused source keeps whatever
-            // pitch its last clip set.
+            // Pitch varies only when _randomPitch is above zero; otherwise it is set back to normal.
             if (_randomPitch > 0)
             {
                 choosenAS.pitch = 1 + Random.Range(-_randomPitch, +_randomPitch);
@@ -106,6 +106,7 @@ public class Holder_Audio : ScriptableObject
             else
             {
                 _randomPitch = 0;
+                choosenAS.pitch = 1;
             }
             choosenAS.clip = _soundToPlay;
             choosenAS.Play();

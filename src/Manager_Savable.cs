@@ -33,7 +33,7 @@ public class Manager_Savable : ScriptableObject
 
         for (int i = 0; i < listOfSavedManagers.Length; i++)
         {
-            listToString.Add(string.Format(listOfSavedManagers[i].managerName + ">" + listOfSavedManagers[i].WriteSaveString()));
+            listToString.Add(listOfSavedManagers[i].managerName + ">" + listOfSavedManagers[i].WriteSaveString());
         }
         
         return string.Join("[", listToString.ToArray());

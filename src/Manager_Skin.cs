@@ -39,7 +39,7 @@ public class Manager_Skin : ScriptableObject
         {
             if (listOfAllSkins[a].relatedVar.runtimeValue != 0 && !listOfAllSkins[a].cantBuyWithMoney)
             {
-                listOfAllSkins[a].relatedVar.runtimeValue *= 4;
+                listOfAllSkins[a].relatedVar.RuntimeValue *= 4;
             }
         }
 

@@ -22,8 +22,8 @@ public class UIEvent_ScrollableList : MonoBehaviour
     float endGoal;
     public void SetUpScrollable(float _optionalStart = 0f)
     {
-        // This is how far the content can travel: content 1200 tall in an 800 mask gives 400. A
-        // negative value means the content fits and scrolling is off.
+        // This is how far the content can travel: content 1200 tall in an 800 mask gives 400. Zero
+        // or less means the content fits and scrolling is off.
         moveAmp = movingChild.rect.height - maskParent.rect.height;
         if (backSlide != null)
         {
@@ -48,7 +48,7 @@ public class UIEvent_ScrollableList : MonoBehaviour
                 (-endGoal / moveAmp) * handleAmp);
         }
         
-        if (moveAmp < 0f && backSlide != null)
+        if (moveAmp <= 0f && backSlide != null)
         {
             backSlide.gameObject.SetActive(false);
         }
@@ -67,7 +67,7 @@ public class UIEvent_ScrollableList : MonoBehaviour
 
     public void ScrollMenu(Vector2 _delta)
     {
-        if (moveAmp < 0f)    
+        if (moveAmp <= 0f)    
             return;
 
         // A positive delta.y lowers endGoal.

@@ -206,6 +206,7 @@ public class UI_BallList : UI_SubCanvas {
             yield return null;
         }
         if (SDK.instance.CanGetReward) {
+            UnlockBall();
             Star.SetActive(true);
             // Reopens the panel after a second so the star shows before the refresh.
             Invoke("OpenSub", 1f);

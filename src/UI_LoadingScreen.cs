@@ -37,7 +37,7 @@ public class UI_LoadingScreen : MonoBehaviour
     /// </summary>
     static IEnumerator CloseRoutine()
     {
-        loadingScreenAnimator.SetTrigger("Close");
+        LoadingScreenAnimator.SetTrigger("Close");
         yield return new WaitForSeconds(1f);
         loadingScreenAnimator.gameObject.SetActive(false);
     }

@@ -66,7 +66,7 @@ public class Variable_String : Variables_Behaviour
     }
 
     /// <summary>
-    /// Saved as "name:value". A ':' in the value is cut off when the save is read back.
+    /// Saved as "name:value". The value may itself hold ':'.
     /// </summary>
     public override string WriteSaveString()
     {
@@ -78,7 +78,7 @@ public class Variable_String : Variables_Behaviour
     {
         // A line whose name does not match is ignored. A line without ':' throws at index 1, and
         // Split never produces a null entry.
-        string[] currentVariable = _saveString.Split(':');
+        string[] currentVariable = _saveString.Split(new[] { ':' }, 2);
         if (currentVariable[0] == variableName)
         {
             if ((currentVariable[1] != null))

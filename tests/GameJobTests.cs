@@ -173,6 +173,8 @@ public class GameJobTests
         Play.Run("wait 1");
         Assert.Contains("LOADED", Play.Log);
         Assert.Contains("coins 1 |", Play.Screen());
+        Assert.Contains("skin1:0|", PlayerPrefs.GetString("STO"));
+        Assert.Equal(System.DateTime.Now.Day, PlayerPrefs.GetInt("TimeDay", 0));
     }
 
     [Fact]

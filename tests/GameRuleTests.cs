@@ -380,6 +380,9 @@ public class GameUiRuleTests
         }
         Assert.Equal(16, Object.FindObjectsOfType<AudioSource>().Count(s => !s.name.EndsWith("_music")));
         Assert.All(Object.FindObjectsOfType<AudioSource>(), s => Assert.True(s.isPlaying));
+        PlayerLoop.LoadScene("Game");
+        holder.PlayClip();
+        Assert.Contains(Object.FindObjectsOfType<AudioSource>(), s => s.clip == holder._soundToPlay && s.isPlaying);
     }
 
     [Fact]

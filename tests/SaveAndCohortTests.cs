@@ -36,14 +36,14 @@ public class SaveAndCohortTests
     public void SaveWritesStoAndTheNextStartReadsItBack()
     {
         Play.Start("JalvaTixSample");
-        MakeSave(12, true, "ann").Save();
-        Assert.Equal("PI>coins:12|sound:t|nick:ann[M>", PlayerPrefs.GetString("STO"));
+        MakeSave(12, true, "ann {at 12:30}").Save();
+        Assert.Equal("PI>coins:12|sound:t|nick:ann {at 12:30}[M>", PlayerPrefs.GetString("STO"));
 
         Play.Start("JalvaTixSample", keepPrefs: true);
         MakeSave(0, false, "").Load();
         Assert.Equal(12, coins.runtimeValue);
         Assert.True(sound.runtimeValue);
-        Assert.Equal("ann", nick.runtimeValue);
+        Assert.Equal("ann {at 12:30}", nick.runtimeValue);
         Assert.Contains("LOADED", Play.Log);
     }
 

@@ -56,8 +56,8 @@ namespace DraneVan
         override public void ShowRewarded() {
             base.ShowRewarded();
 
-            // Cleared at each show so OnRewardedEnd reports false unless something sets it to true
-            // before the ad closes.
+            // Cleared at each show so OnRewardedEnd reports false unless the reward is earned
+            // (Rewarded_OnUserEarnedReward) before the ad closes.
             rewardedAdSuccess = false;
 
         }
@@ -250,6 +250,10 @@ namespace DraneVan
 
         void Rewarded_OnAdStarted(object sender, EventArgs args) {
             JalvaTixLog.Log("AdMobManager : Rewarded_OnAdStarted : rewardedGUID = " + rewardedGUID);
+        }
+
+        void Rewarded_OnUserEarnedReward(object sender, EventArgs args) {
+            rewardedAdSuccess = true;
         }
 
         void Rewarded_OnAdClosed(object sender, EventArgs args) {
