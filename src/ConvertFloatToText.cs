@@ -34,7 +34,7 @@ public class ConvertFloatToText : MonoBehaviour {
     {
         // Moves the target marker along the bar to the victory ratio. For example, a width of 600
         // and a ratio of 0.8 place it at x=480, y=-100.
-        targetObject.GetComponent<RectTransform>().anchoredPosition = (Vector2)new Vector3(progressBar.GetComponent<RectTransform>().sizeDelta.x * PlayerClick.victoryRatio, -100);
+        targetObject.GetComponent<RectTransform>().anchoredPosition = new Vector2(progressBar.GetComponent<RectTransform>().sizeDelta.x * PlayerClick.victoryRatio, -100);
     }
 
     public void UpdatePercent(float _percent)

@@ -20,7 +20,7 @@ public class Manager_PlayerInput : MonoBehaviour
         Application.targetFrameRate = 60;
         screenX = Screen.width;
         screenY = Screen.height;
-        screenRatio = (float)Screen.height / (float)Screen.width;
+        screenRatio = (float)Screen.height / Screen.width;
         AdaptCameraZ();
         Debug.Log(string.Format("ScreenSize is {0}, ScreenRatio is {1}", screenX, screenRatio));
     }

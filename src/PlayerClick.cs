@@ -270,7 +270,7 @@ public class PlayerClick : MonoBehaviour {
         int _maxCount = Mathf.Max(_countTab);
         // Completion is the share held by the most common color, e.g. 647 of 650 units gives about
         // 0.995, which meets victoryRatio.
-        float _calcCurrentRatio = (float)_maxCount / (float)Raycaster.instance.GetTotalVertex();
+        float _calcCurrentRatio = (float)_maxCount / Raycaster.instance.GetTotalVertex();
         currentPercentCompletion.RuntimeValue = skipLevel ? 1 : _calcCurrentRatio;
 
         print("MAX COLOR = " + _maxCount);

@@ -81,7 +81,7 @@ public class Variable_String : Variables_Behaviour
         string[] currentVariable = _saveString.Split(new[] { ':' }, 2);
         if (currentVariable[0] == variableName)
         {
-            if ((currentVariable[1] != null))
+            if (currentVariable[1] != null)
             {
                 RuntimeValue = currentVariable[1];
             }

@@ -28,13 +28,13 @@ namespace DraneVan
 			}
 			// The label scales with screen height. On a 1024-pixel-high screen num is 0.5, so size
 			// 30 becomes 15.
-			float num = (float)Screen.height / this.screenHeightOfReference;
-			this.style.fontSize = (int)((float)this.fontSize * num);
+			float num = Screen.height / this.screenHeightOfReference;
+			this.style.fontSize = (int)(this.fontSize * num);
 			this.style.normal.textColor = Color.gray;
 			Rect safeArea = Screen.safeArea;
 			// GUI y counts down from the top and safeArea y counts up, so Screen.height minus yMax
 			// is the top inset.
-			GUI.Label(new Rect(safeArea.xMin + this.left * num, (float)Screen.height - safeArea.yMax + this.top * num, 0f, 0f), text, this.style);
+			GUI.Label(new Rect(safeArea.xMin + this.left * num, Screen.height - safeArea.yMax + this.top * num, 0f, 0f), text, this.style);
 		}
 	}
 }

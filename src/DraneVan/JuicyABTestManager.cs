@@ -104,7 +104,7 @@ namespace DraneVan
 		private void SetSubManager(ABTestManagerBase subManager)
 		{
 			// Without a sub-manager nothing is plugged and no cohort arrives from one.
-			if (!(subManager == null))
+			if (subManager != null)
 			{
 				subManager.Plug(this);
 			}
