@@ -104,8 +104,8 @@ public class ConvertFloatToText : MonoBehaviour {
                 print("AFFICHAGE BALL COUNTER");
                 // Each remaining ball is worth 1000 points, so 3 balls give +3000.
                 int bonusScore = ballCounter.runtimeValue * 1000;
-                TextMeshProUGUI btest = ballCounterImage.GetComponent<TextMeshProUGUI>();
-                btest.text = ballCounter.runtimeValue + " 个球\n +" + bonusScore + " 得分!";
+                TextMeshProUGUI ballCounterText = ballCounterImage.GetComponent<TextMeshProUGUI>();
+                ballCounterText.text = ballCounter.runtimeValue + " 个球\n +" + bonusScore + " 得分!";
                 ballCounterImage.SetActive(true);
             }
             GameObject temp = Instantiate(psToPlay);

@@ -199,9 +199,9 @@ public class PlayerClick : MonoBehaviour {
             onClick.Raise();
 
             print("Raycast : " + rayHit.collider.name);
-            UnitScript _UTC = rayHit.collider.transform.GetComponentInParent<UnitScript>();
+            UnitScript _hitUnit = rayHit.collider.transform.GetComponentInParent<UnitScript>();
             hitPoint = rayHit.point;
-            StartCoroutine(ThrowBallLocal(rayHit.point, _UTC));
+            StartCoroutine(ThrowBallLocal(rayHit.point, _hitUnit));
             if (shouldFall) {
                 StartCoroutine(Delayed100Percent());
             }
@@ -598,13 +598,13 @@ public class PlayerClick : MonoBehaviour {
     }
 
     private int SelectColorsRandom() {
-        int s_colorToReturn = -1;
+        int _colorToReturn = -1;
         //If there is space in appearable balls
         if (listOfBannedColor.Count < Raycaster.instance.GetListOfMaterials().Length) {
             do {
-                s_colorToReturn = Random.Range(0, Raycaster.instance.GetListOfMaterials().Length);
-            } while (listOfBannedColor.Contains(s_colorToReturn));
-            return s_colorToReturn;
+                _colorToReturn = Random.Range(0, Raycaster.instance.GetListOfMaterials().Length);
+            } while (listOfBannedColor.Contains(_colorToReturn));
+            return _colorToReturn;
         } else {
             //if There iznt space
             return listOfBannedColor[listOfBannedColor.Count - 1];

@@ -50,12 +50,12 @@ public class PlayerSphereScript : MonoBehaviour
     /// True simulates in world space. False shows the trail and simulates relative to
     /// Raycaster.instance.shapeParent, so the particles follow that transform.
     /// </summary>
-    public void SetPSSpace(bool _woldSpace)
+    public void SetPSSpace(bool _worldSpace)
     {
         if (trailGameObject == null) return;
         {
             var main = trailGameObject.GetComponent<ParticleSystem>().main;
-            if (_woldSpace)
+            if (_worldSpace)
             {
                 main.simulationSpace = ParticleSystemSimulationSpace.World;
             }

@@ -83,7 +83,7 @@ public class Raycaster : MonoBehaviour
         raycastIsCreated = false;
         Debug.Log("Raycaster : Create");
         SetupBeforeCreate();
-        BuildFromVerticles();
+        BuildFromVertices();
         yield return StartCoroutine(InstantiateBaseObjects());
         yield return StartCoroutine("DelayObject");
         raycastIsCreated = true;
@@ -259,7 +259,7 @@ public class Raycaster : MonoBehaviour
     /// Meshes repeat a position once per face sharing it. The set keeps one copy per exact
     /// coordinate, so no two balls overlap.
     /// </summary>
-    void BuildFromVerticles()
+    void BuildFromVertices()
     {
         Vector3[] _vertexArray = meshToCreate.vertices;
         finalVertexList.Clear();

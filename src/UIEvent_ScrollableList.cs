@@ -71,8 +71,7 @@ public class UIEvent_ScrollableList : MonoBehaviour
             return;
 
         // A positive delta.y lowers endGoal.
-        float randoom = _delta.y * scrollSpeed;
-        endGoal -= randoom;
+        endGoal -= _delta.y * scrollSpeed;
 
         if (endGoal > moveAmp)
         {

@@ -232,7 +232,7 @@ public class UI_BallList : UI_SubCanvas {
                 OpenSub();
                 // Uses the skin index as a button index, which only lines up when every skin has a
                 // button.
-                listOfAllButts[_index].CulikuEffetto();
+                listOfAllButts[_index].PlayClickEffect();
                 listOfAllButts[_index].RefreshGraphics();
                 savable.Save();
 

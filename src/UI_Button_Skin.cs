@@ -107,7 +107,7 @@ public class UI_Button_Skin : MonoBehaviour
                 currentBallList.AdaptPlayerCoinText();
 
                 RefreshGraphics();
-                CulikuEffetto();
+                PlayClickEffect();
             }
         }
         else
@@ -116,7 +116,7 @@ public class UI_Button_Skin : MonoBehaviour
         }
     }
 
-    public void CulikuEffetto()
+    public void PlayClickEffect()
     {
         // Cycles through the effect objects so consecutive taps use different animators; the array
         // must not be empty.

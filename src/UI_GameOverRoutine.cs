@@ -79,10 +79,10 @@ public class UI_GameOverRoutine : MonoBehaviour
     {
         // Set before the video, so the countdown cannot decline while it plays.
         gameOverCalled = true;
-        StartCoroutine(RevieVideo());
+        StartCoroutine(ReviveVideo());
     }
 
-    IEnumerator RevieVideo()
+    IEnumerator ReviveVideo()
     {
         SDK.instance.ShowVideo();
 

@@ -22,7 +22,7 @@ public class UI_TimedSkipButton : MonoBehaviour
     {
         if (!PlayerClick.instance.shouldFall)
         {
-            StartCoroutine(SkinLevel());
+            StartCoroutine(SkipLevel());
         }
     }
 
@@ -30,7 +30,7 @@ public class UI_TimedSkipButton : MonoBehaviour
     /// Polls every frame until the video stops, then grants the skip only if the SDK reports the
     /// reward was earned.
     /// </summary>
-    IEnumerator SkinLevel()
+    IEnumerator SkipLevel()
     {
         SDK.instance.ShowVideo();
 

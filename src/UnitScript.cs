@@ -75,17 +75,17 @@ public class UnitScript : MonoBehaviour
         if (sameColorLength >= 2) return;
 
         // Neighbour colours must be valid indexes into the material list.
-        int[] tmpInt = new int[Raycaster.instance.GetListOfMaterials().Length];
+        int[] colorCounts = new int[Raycaster.instance.GetListOfMaterials().Length];
 
         for (int i = 0; i < listOfAdjacentUnit.Count;i++)
         {
-            tmpInt[listOfAdjacentUnit[i].color]++;
+            colorCounts[listOfAdjacentUnit[i].color]++;
         }
         // With no neighbours every count is 0, so the ball switches to colour 0.
-        int highestVal = Mathf.Max(tmpInt);
-        for (int i = 0; i < tmpInt.Length; i++)
+        int highestVal = Mathf.Max(colorCounts);
+        for (int i = 0; i < colorCounts.Length; i++)
         {
-            if (highestVal == tmpInt[i])
+            if (highestVal == colorCounts[i])
             {
                 ChangeColor(i);
                 return;
