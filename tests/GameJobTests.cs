@@ -1,4 +1,4 @@
-// One test per game job (G1-G16), played through the scene the start builds and its typed input.
+// One test per game job, played through the scene the start builds and its typed input.
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -8,7 +8,7 @@ using static GamePlay;
 public class GameJobTests
 {
     [Fact]
-    public void G1_StartBuildsFirstPartAndOpensMenu()
+    public void StartBuildsFirstPartAndOpensMenu()
     {
         Play.Start();
         Play.Run("wait 1");
@@ -23,7 +23,7 @@ public class GameJobTests
     }
 
     [Fact]
-    public void G2_PlayOpensGameAndReportsStart()
+    public void PlayOpensGameAndReportsStart()
     {
         Begin();
         Play.Run("click Play");
@@ -36,7 +36,7 @@ public class GameJobTests
     }
 
     [Fact]
-    public void G3_DragTurnsShapeWithoutThrowing()
+    public void DragTurnsShapeWithoutThrowing()
     {
         Begin();
         Play.Run("click Play", "drag 300 960 700 1100", "wait 1");
@@ -46,7 +46,7 @@ public class GameJobTests
     }
 
     [Fact]
-    public void G4_ThrowFloodsRegionAndRecounts()
+    public void ThrowFloodsRegionAndRecounts()
     {
         Begin("playerLevel:1");
         Play.Run("click Play", "wait 1");
@@ -67,7 +67,7 @@ public class GameJobTests
     }
 
     [Fact]
-    public void G5_PartsEndThenLevelEnds()
+    public void PartsEndThenLevelEnds()
     {
         Begin();
         Play.Run("click Play", "tap 540 960", "wait 1.5", "tap 540 960", "wait 1.5");
@@ -96,7 +96,7 @@ public class GameJobTests
     }
 
     [Fact]
-    public void G6_BossLevelHasOnePartOfBossColours()
+    public void BossLevelHasOnePartOfBossColours()
     {
         Begin("playerLevel:2");
         Play.Run("click Play", "wait 1");
@@ -109,7 +109,7 @@ public class GameJobTests
     }
 
     [Fact]
-    public void G7_OutOfBallsThenRevive()
+    public void OutOfBallsThenRevive()
     {
         RunOutOfBalls();
         string over = Play.Screen();
@@ -124,7 +124,7 @@ public class GameJobTests
     }
 
     [Fact]
-    public void G8_SkipAfterSecondPartEndsLevel()
+    public void SkipAfterSecondPartEndsLevel()
     {
         Begin();
         Play.Run("click Play");
@@ -138,7 +138,7 @@ public class GameJobTests
     }
 
     [Fact]
-    public void G9_BuySkinWithCoinsThenSelectIt()
+    public void BuySkinWithCoinsThenSelectIt()
     {
         Begin("playerCoin:2");
         Assert.Contains("image NewIcon", Play.Screen());
@@ -150,7 +150,7 @@ public class GameJobTests
     }
 
     [Fact]
-    public void G10_ShapeListMarksNewestUnlockedShape()
+    public void ShapeListMarksNewestUnlockedShape()
     {
         Begin(null, "ints bossMode 1");
         Play.Run("click Play", "tap 540 960", "wait 1.5", "tap 540 960", "wait 5");
@@ -165,7 +165,7 @@ public class GameJobTests
     }
 
     [Fact]
-    public void G11_SaveIsReadAtNextStart()
+    public void SaveIsReadAtNextStart()
     {
         Begin();
         Play.Run("click Shop", "click RewardedCoin", "wait 3.5");
@@ -178,7 +178,7 @@ public class GameJobTests
     }
 
     [Fact]
-    public void G12_SettingsSwitchSoundAndHaptic()
+    public void SettingsSwitchSoundAndHaptic()
     {
         Begin();
         Play.Run("click Settings", "wait 0.5", "click Sound", "click Haptic");
@@ -192,7 +192,7 @@ public class GameJobTests
     }
 
     [Fact]
-    public void G13_BackKeyQuits()
+    public void BackKeyQuits()
     {
         Begin();
         Play.Run("tap", "drag 1 2", "wait x", "key Foo", "key Escape");
@@ -202,7 +202,7 @@ public class GameJobTests
     }
 
     [Fact]
-    public void G14_LevelEndAsksForInterstitial()
+    public void LevelEndAsksForInterstitial()
     {
         Begin(null, "ints bossMode 1", "ints interstitialPeriod 1", "floats delayBetweenInterstitial 0");
         Play.Run("click Play", "tap 540 960", "wait 1.5", "tap 540 960", "wait 5");
@@ -212,7 +212,7 @@ public class GameJobTests
     }
 
     [Fact]
-    public void G16_ChestEndingConvertsBallsToCoins()
+    public void ChestEndingConvertsBallsToCoins()
     {
         Begin(null, "ints bossMode 1", "bools chestEnding true");
         Play.Run("click Play", "tap 540 960", "wait 1.5", "tap 540 960", "wait 1.5");

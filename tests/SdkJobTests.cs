@@ -6,7 +6,7 @@ using Xunit;
 public class SdkJobTests
 {
     [Fact]
-    public void S1_PrivacyPopUpStoresConsentAcrossStarts()
+    public void PrivacyPopUpStoresConsentAcrossStarts()
     {
         Play.Start("JalvaTixSample");
         Play.Run("wait 0.1");
@@ -32,7 +32,7 @@ public class SdkJobTests
     }
 
     [Fact]
-    public void S2_SampleButtonsReachTheSdk()
+    public void SampleButtonsReachTheSdk()
     {
         Play.Start("JalvaTixSample");
         Play.Run("wait 0.1", "click OKWelcome", "click ShowBanner", "click HideBanner", "click NotifyInterstitialOpportunity", "click RestorePurchases", "click NotifyRewardedOpportunity");
@@ -56,7 +56,7 @@ public class SdkJobTests
     }
 
     [Fact]
-    public void S3_GameStartAndEndReachAnalytics()
+    public void GameStartAndEndReachAnalytics()
     {
         Play.Start();
         Play.Run("wait 5", "click OKWelcome", "click Play", "tap 540 960", "wait 3", "tap 540 960", "wait 2");
@@ -68,7 +68,7 @@ public class SdkJobTests
     }
 
     [Fact]
-    public void G15_CohortFileSetsAdsAndGame()
+    public void CohortFileSetsAdsAndGame()
     {
         string cohort = Play.CohortFile("""
             {"variantID":7,"strings":[{"name":"diffstring","value":"nbball:5|x|y|z"},{"name":"ABTestVariantName","value":"game"}],
